@@ -74,7 +74,7 @@ namespace Interface.View.SubView
             {
                 ChatView = _ChatView;
 
-                ChatSocket = new WebSocket("wss://chat.example");
+                ChatSocket = new WebSocket(System.Configuration.ConfigurationManager.AppSettings["ChatUrl"]);
 
                 ChatSocket.OnOpen += new EventHandler(_WebSocket_OnOpen);
 
