@@ -142,7 +142,7 @@ public partial class ExploreViewControl : System.Windows.Controls.UserControl
             Name = "guna2CircleButton1",
             Size = new System.Drawing.Size(40, 40),
             TabIndex = 2,
-            WaitOnLoad = true,
+            WaitOnLoad = false,
             SizeMode = WinForms.PictureBoxSizeMode.StretchImage
         });
 

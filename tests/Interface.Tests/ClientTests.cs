@@ -84,12 +84,18 @@ namespace Interface.Tests
                 {
                     Other.Send("Ann|hi");
                     Other.Send("Ann|pic|hi|there");
-                    PumpUntil(() => Panel.Controls.Count > 0);
+                    Other.Send("Bob|http://localhost:8086/bob.png|yo");
+                    PumpUntil(() => Panel.Controls.Count > 1);
                 }
 
-                var Card = Assert.Single(Panel.Controls.Cast<Control>());
-                Assert.Equal("Ann", Card.Controls.Find("ChatUserNameLabel", true).Single().Text);
-                Assert.Equal("hi|there", Card.Controls.Find("MsgLabel", true).Single().Text);
+                var Cards = Panel.Controls.Cast<Control>().ToList();
+                Assert.Equal(2, Cards.Count);
+                Assert.Equal("Ann", Cards[0].Controls.Find("ChatUserNameLabel", true).Single().Text);
+                Assert.Equal("hi|there", Cards[0].Controls.Find("MsgLabel", true).Single().Text);
+
+                // The local path "pic" is not loaded as an avatar; the http address is.
+                Assert.Equal(new[] { null, "http://localhost:8086/bob.png" },
+                    Cards.Select(Card => ((PictureBox)Card.Controls.Find("UserPictureBox", true).Single()).ImageLocation));
             }
             finally
             {

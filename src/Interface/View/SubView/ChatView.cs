@@ -113,7 +113,8 @@ namespace Interface.View.SubView
                 TabIndex = 3
             };
 
-            // Setting ImageLocation makes the PictureBox fetch the avatar from AvatarUrl itself.
+            // Setting ImageLocation makes the PictureBox fetch the avatar itself, so only an http or
+            // https AvatarUrl is used; any other, such as a local or network path, leaves it empty.
             var UserPic = new PictureBox {
                 BackColor = System.Drawing.Color.FromArgb(20, 21, 27),
                 Location = new System.Drawing.Point(3, 3),
@@ -122,7 +123,7 @@ namespace Interface.View.SubView
                 SizeMode = PictureBoxSizeMode.StretchImage,
                 TabIndex = 0,
                 TabStop = false,
-                ImageLocation = AvatarUrl
+                ImageLocation = Uri.TryCreate(AvatarUrl, UriKind.Absolute, out var AvatarUri) && (AvatarUri.Scheme == Uri.UriSchemeHttp || AvatarUri.Scheme == Uri.UriSchemeHttps) ? AvatarUrl : null
             };
 
             var CircleUserPic = new Guna2Elipse();
@@ -184,9 +185,9 @@ namespace Interface.View.SubView
 
         private void MessageTextBox_KeyDown(object sender, KeyEventArgs args)
         {
-            // Only Return sends; other keys fall through to normal text editing.
+            // Only Return sends, and only when text was typed; other keys fall through to normal text editing.
             if (args.KeyCode == Keys.Return)
-                if (MessageTextBox.Text != null)
+                if (!string.IsNullOrEmpty(MessageTextBox.Text))
                 {
                     var UserName = "User";
 
