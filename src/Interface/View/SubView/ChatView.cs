@@ -47,9 +47,9 @@ namespace Interface.View.SubView
             private static ChatView ChatView;
             private static WebSocket ChatSocket;
 
-            private static void _WebSocket_OnOpen(object sender, EventArgs args) => Console.WriteLine("Chat WebSocket Opened");
+            private static void ChatSocket_OnOpen(object sender, EventArgs args) => Console.WriteLine("Chat WebSocket Opened");
 
-            private static void _WebSocket_OnMessage(object sender, MessageEventArgs args)
+            private static void ChatSocket_OnMessage(object sender, MessageEventArgs args)
             {
                 // Splits into at most three parts so the message text may itself contain '|':
                 // "Ann|pic|hi|there" gives "Ann", "pic" and "hi|there".
@@ -76,9 +76,9 @@ namespace Interface.View.SubView
 
                 ChatSocket = new WebSocket(System.Configuration.ConfigurationManager.AppSettings["ChatUrl"]);
 
-                ChatSocket.OnOpen += new EventHandler(_WebSocket_OnOpen);
+                ChatSocket.OnOpen += new EventHandler(ChatSocket_OnOpen);
 
-                ChatSocket.OnMessage += new EventHandler<MessageEventArgs>(_WebSocket_OnMessage);
+                ChatSocket.OnMessage += new EventHandler<MessageEventArgs>(ChatSocket_OnMessage);
 
                 ChatSocket.Connect();
             }
@@ -191,7 +191,7 @@ namespace Interface.View.SubView
                 {
                     var UserName = "User";
 
-                    // Builds the same name|avatar|message frame that _WebSocket_OnMessage parses,
+                    // Builds the same name|avatar|message frame that ChatSocket_OnMessage parses,
                     // with fixed values in the first two fields.
                     ChatHandler.Send(UserName + "|aaa|" + MessageTextBox.Text);
 
